@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 using System.Collections;
 
 /// <summary>
@@ -7,32 +8,24 @@ using System.Collections;
 /// </summary>
 public static class UtilityMethod {
 	public static IEnumerator fadeIn(tk2dSlicedSprite sprite, float speed) {
-		Color c = sprite.color;
-		for (c.a = 0f; c.a < 1f; c.a += Time.unscaledDeltaTime * speed) {
-			sprite.color = c;
-			yield return null;
-		}
-		c.a = 1f;
-		sprite.color = c;
+		return fade(c => sprite.color = c, sprite.color, 0f, 1f, speed);
 	}
 
 	public static IEnumerator fadeIn(tk2dTextMesh text, float speed) {
-		Color c = text.color;
-		for (c.a = 0f; c.a < 1f; c.a += Time.unscaledDeltaTime * speed) {
-			text.color = c;
-			yield return null;
-		}
-		c.a = 1f;
-		text.color = c;
+		return fade(c => text.color = c, text.color, 0f, 1f, speed);
 	}
 
 	public static IEnumerator fadeOut(tk2dTextMesh text, float speed) {
-		Color c = text.color;
-		for (c.a = 1f; c.a > 0f; c.a -= Time.unscaledDeltaTime * speed) {
-			text.color = c;
+		return fade(c => text.color = c, text.color, 1f, 0f, speed);
+	}
+
+	static IEnumerator fade(Action<Color> setColor, Color c, float from, float to, float speed) {
+		for (float t = 0f; t < 1f; t += Time.unscaledDeltaTime * speed) {
+			c.a = Mathf.Lerp(from, to, t);
+			setColor(c);
 			yield return null;
 		}
-		c.a = 0f;
-		text.color = c;
+		c.a = to;
+		setColor(c);
 	}
 }
