@@ -34,7 +34,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public int layer;
-		internal bool activeSelf = true;
+		public bool activeSelf { get; internal set; } = true;
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }

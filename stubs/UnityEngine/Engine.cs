@@ -34,6 +34,8 @@ namespace UnityEngine
 		internal class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
 		class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public float until; public int frame; }
 
+		public static event Action<string> SceneLoaded;
+
 		public static void Scene(string name, Action builder) { scenes[name] = builder; }
 
 		public static void Prefab(string path, GameObject prefab)
@@ -60,7 +62,7 @@ namespace UnityEngine
 		static void Unload()
 		{
 			foreach (GameObject g in objects.ToList()) if (g.activeInHierarchy) foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>()) if (b.enabled && b.awoken) Call(b, "OnDisable");
-			foreach (GameObject g in objects) Kill(g);
+			foreach (GameObject g in objects.ToList()) Kill(g);
 			objects.Clear();
 			routines.Clear();
 			invokes.Clear();
@@ -75,6 +77,7 @@ namespace UnityEngine
 			if (scenes.TryGetValue(name, out Action builder)) builder();
 			loading = false;
 			foreach (GameObject g in objects.ToList()) if (g.activeInHierarchy) Wake(g);
+			if (SceneLoaded != null) SceneLoaded(name);
 		}
 
 		internal static List<GameObject> Active() { return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList(); }

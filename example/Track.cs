@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// The track's part: from GO each kart drives round a circle at its own pace. Crossing the
+// finish line resets the lap timer and counts the lap, passing a checkpoint calls CheckpointPass,
+// as the track's trigger scripts would.
+public class Track : MonoBehaviour
+{
+	public static readonly float[] LapSeconds = { 21, 20, 22, 23, 24, 25, 26, 27 };
+	public const float Radius = 50f;
+	static readonly float Length = 2 * (float)Math.PI * Radius;
+	readonly Dictionary<GameObject, float> laps = new Dictionary<GameObject, float>();
+
+	public static Vector3 PointAt(float lap)
+	{
+		double a = lap * 2 * Math.PI;
+		return new Vector3((float)(Radius * Math.Sin(a)), 0, (float)(Radius * Math.Cos(a)));
+	}
+
+	void FixedUpdate()
+	{
+		foreach (GameObject kart in GameObject.FindGameObjectsWithTag("Car"))
+		{
+			Timer timer = kart.GetComponent<Timer>();
+			if (!timer.raceStarted) continue;
+			int n = int.Parse(kart.name.Substring(1));
+			float before = laps.ContainsKey(kart) ? laps[kart] : -0.004f * n;
+			float after = before + Time.deltaTime / LapSeconds[n - 1];
+			laps[kart] = after;
+			kart.GetComponent<CarController>().Move(0.3f, 1f);
+			kart.transform.position = PointAt(after);
+			kart.transform.rotation = Quaternion.Euler(0, after * 360 + 90, 0);
+			kart.GetComponent<Rigidbody>().velocity = (PointAt(after) - PointAt(before)) / Time.deltaTime;
+			WaypointProgressTracker tracker = kart.GetComponent<WaypointProgressTracker>();
+			tracker.progressDistance = after * Length;
+			tracker.speed = Length / LapSeconds[n - 1];
+			for (int i = 1; i <= 3; i++)
+				if (Math.Floor(before - i * 0.25f) < Math.Floor(after - i * 0.25f)) timer.CheckpointPass();
+			if (Math.Floor(before) < Math.Floor(after))
+			{
+				if (kart.name == "P1") Crossing();
+				timer.ResetLapTimer();
+				timer.IncreaseLapCount(kart);
+			}
+		}
+	}
+
+	// What P1's HUD shows as it reaches the line; the ghosts are spawned here too.
+	static void Crossing()
+	{
+		HUD hud = GameObject.Find("HUD").GetComponent<HUD>();
+		Host.Print("P1 at the line, HUD: lap time " + hud.P1LapTimeText.text + ", best " + hud.P1BestTimeText.text + ", lap " + hud.P1LapText.text + "/" + hud.P1MaxLapText.text + ", pos " + hud.P1PosText.text + "/" + hud.P1RacersText.text
+			+ "; P1 at " + GameObject.Find("P1").transform.position + ", camera at " + GameObject.Find("PlayerCamera").transform.position);
+		GameObject.Find("Ghosts").GetComponent<JSpawnGhosts>().DoSpawn();
+	}
+}
