@@ -6,7 +6,8 @@ using System.Linq;
 using UnityEngine;
 
 // The host's part: sets the prefs the missing main menu would set, loads the first scene, feeds
-// the user's inputs at their game times and prints what the game shows when it changes.
+// the user's inputs at their times and prints what the game shows when it changes. Times are
+// seconds of the game's clock since start, which runs on while the game is paused.
 //   dotnet run --project example -- <scene> [Key=Value ...] [[@time:]input ...] [--limit seconds]
 // Inputs: key=Escape, click=<item>, press=<item>, set=<scrollbar or toggle>=<value|on|off>,
 // send=<object>:<message>:<other object>. Without @time an input waits until it can be done.
@@ -28,10 +29,10 @@ public static class Host
 			else SetPref(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1));
 		}
 		Scenes.Register();
-		Engine.SceneLoaded += name => { Print("scene " + name + " loaded; season points " + string.Join(" ", Enumerable.Range(1, 8).Select(n => PlayerPrefs.GetFloat("P" + n + "Points")))); mainMenuLoaded = name == "2DMainMenu"; shown.Clear(); };
+		Engine.SceneLoaded += Loaded;
 		Engine.Load(args[0]);
 		mainMenuLoaded = false;
-		while (Time.time < limit && !mainMenuLoaded)
+		while (Time.realtimeSinceStartup < limit && !mainMenuLoaded)
 		{
 			while (inputs.Count > 0 && Apply(inputs.Peek())) inputs.Dequeue();
 			Engine.Frame();
@@ -58,7 +59,7 @@ public static class Host
 	{
 		if (input.StartsWith("@"))
 		{
-			if (Time.time < float.Parse(input.Substring(1, input.IndexOf(':') - 1), CultureInfo.InvariantCulture)) return false;
+			if (Time.realtimeSinceStartup < float.Parse(input.Substring(1, input.IndexOf(':') - 1), CultureInfo.InvariantCulture)) return false;
 			input = input.Substring(input.IndexOf(':') + 1);
 		}
 		string verb = input.Substring(0, input.IndexOf('=')), arg = input.Substring(input.IndexOf('=') + 1);
@@ -91,14 +92,31 @@ public static class Host
 
 	public static void Print(string line)
 	{
-		Console.WriteLine("[" + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "] " + line);
+		Console.WriteLine("[" + Time.realtimeSinceStartup.ToString("0.00", CultureInfo.InvariantCulture) + "] " + line);
 	}
 
-	static void Report(string key, string value)
+	static void Loaded(string name)
+	{
+		Print("scene " + name + " loaded; season points " + string.Join(" ", Enumerable.Range(1, 8).Select(n => PlayerPrefs.GetFloat("P" + n + "Points"))));
+		if (name == "2DMainMenu")
+			Print("saved: SeasonSaved " + PlayerPrefs.GetInt("SeasonSaved") + ", SeasonLoaded " + PlayerPrefs.GetInt("SeasonLoaded") + ", SavedThisTrack '" + PlayerPrefs.GetString("SavedThisTrack") + "', SavedNextTrack '" + PlayerPrefs.GetString("SavedNextTrack")
+				+ "', SavedLapCount " + PlayerPrefs.GetInt("SavedLapCount") + ", SavedPlayerCount " + PlayerPrefs.GetString("SavedPlayerCount") + ", SavedPlayerName " + PlayerPrefs.GetString("SavedPlayerName") + ", SavedTrackCount " + PlayerPrefs.GetInt("SavedTrackCount")
+				+ ", SavedDifficulty " + PlayerPrefs.GetInt("SavedDifficulty") + ", SavedVehicle " + PlayerPrefs.GetString("SavedVehicle") + ", SavedTrackList " + string.Join(",", PlayerPrefsX.GetStringArray("SavedTrackList"))
+				+ ", SavedP1Points.." + string.Join(" ", Enumerable.Range(1, 8).Select(n => PlayerPrefs.GetFloat("SavedP" + n + "Points"))));
+		mainMenuLoaded = name == "2DMainMenu";
+		shown.Clear();
+	}
+
+	static void Report(string key, string value, string more = "")
 	{
 		if (shown.TryGetValue(key, out string old) ? old == value : value == null) return;
 		shown[key] = value;
-		if (value != null) Print(key + ": " + value);
+		if (value != null) Print(key + ": " + value + more);
+	}
+
+	static string V(Vector3 v)
+	{
+		return string.Format(CultureInfo.InvariantCulture, "({0:0.######}, {1:0.######}, {2:0.######})", v.x, v.y, v.z);
 	}
 
 	static string Format(float seconds)
@@ -118,8 +136,32 @@ public static class Host
 				Report(kart.name, kart.GetComponent<Timer>().PlayerName + ", " + Scenes.Vehicles.First(v => kart.transform.Find(v) != null) + " maxTorque " + kart.GetComponent<CarController>().maxTorque + " cautiousMaxDistance " + kart.GetComponent<CarAIControl>().cautiousMaxDistance);
 		Report("time scale", Time.timeScale.ToString(CultureInfo.InvariantCulture));
 		Report("end counter", mc.EndCounterObj.activeSelf ? mc.EndCounterText.text : null);
+		HUD hud = GameObject.Find("HUD").GetComponent<HUD>();
 		foreach (string menu in new[] { "ExitMenu", "SettingsMenu", "NextRaceMenu", "ResultsMenu", "OnlineTop10Menu", "NotifyPopUp" })
-			Report(menu, ((GameObject)typeof(MainController).GetField(menu).GetValue(mc)).activeSelf ? "open" : "closed");
+			Report(menu, ((GameObject)typeof(MainController).GetField(menu).GetValue(mc)).activeSelf ? "open" : "closed", ", HUD lap time " + hud.P1LapTimeText.text);
+		Report("notice", mc.NotifyPopUp.activeSelf ? mc.NotifyText.text : null, "; prefs ControlLayout " + PlayerPrefs.GetString("ControlLayout") + ", SteeringType " + PlayerPrefs.GetString("SteeringType") + ", ScreenView " + PlayerPrefs.GetString("ScreenView")
+			+ ", ButtonSize " + PlayerPrefs.GetString("ButtonSize") + ", Volume " + PlayerPrefs.GetFloat("Volume") + ", Sensitive " + PlayerPrefs.GetFloat("Sensitive") + ", Transparency " + PlayerPrefs.GetFloat("Transparency"));
+		if (mc.SettingsMenu.activeSelf)
+		{
+			Controls controls = GameObject.Find("Controls").GetComponent<Controls>();
+			GameObject camera = GameObject.Find("PlayerCamera");
+			Report("labels", string.Join(" | ", new[] { mc.Volume_Text, mc.SteerAngle_Text, mc.ControlTrans_Text, mc.Screen_Text, mc.ControlSize_Text, mc.ControlLayout_Text }.Concat(mc.Save_Texts).Concat(mc.SettingsExit_Texts).Concat(mc.SettingsResume_Texts).Select(t => t.text)));
+			Report("volume", mc.VolumeText.text + ", listener volume " + AudioListener.volume);
+			Report("transparency", mc.TransparencyText.text + ", button alpha " + mc.transparencyObjects[0].normalColor.a + ", image alpha " + mc.transparencyObjects[0].GetComponent<UnityEngine.UI.Image>().color.a + ", preview alpha " + mc.transPreview.color.a);
+			Report("steering angle", mc.SensitiveText.text + ", P1 maxSteerAngle " + GameObject.Find("P1").GetComponent<CarController>().maxSteerAngle);
+			Report("button size", mc.ButtonSizeText.text + ", Small " + controls.Small + ", Normal " + controls.Normal);
+			Report("screen view", mc.ScreenViewText.text + ", follow " + camera.GetComponent<OrthoSmoothFollow>().enabled + ", zoom " + camera.GetComponent<tk2dCamera>().ZoomFactor + ", lap-time HUD at " + V(GameObject.Find("P1_LapTime").transform.position) + " scale " + V(GameObject.Find("P1_LapTime").transform.localScale));
+			Report("steering type", mc.SteeringTypeText.text + ", Buttons " + controls.Buttons + ", layout sprites " + mc.Layout1ON.GetComponent<tk2dSlicedSprite>().spriteName + " " + mc.Layout2ON.GetComponent<tk2dSlicedSprite>().spriteName);
+			Report("layout", mc.Layout);
+		}
+		foreach (string button in new[] { "Throttle", "Brake", "Reset", "Left", "Right" })
+		{
+			GameObject g = (GameObject)typeof(Controls).GetField(button).GetValue(GameObject.Find("Controls").GetComponent<Controls>());
+			Report(button, g.activeSelf ? "shown at " + V(g.transform.localPosition) + " scale " + V(g.transform.localScale) : "hidden");
+		}
+		ControlSize size = GameObject.Find("Canvas").GetComponent<ControlSize>();
+		Report("wheel", size.steeringWheel.enabled ? "shown at " + V(size.steeringWheel.rectTransform.anchoredPosition3D) : "hidden");
+		Report("joystick", size.joystickParent.activeSelf ? "shown at " + V(size.joystick.rectTransform.anchoredPosition3D) : "hidden");
 		string[] rows = { "First", "Second", "Third", "Fourth", "Fifth", "Sixth", "Seventh", "Eight" };
 		for (int i = 0; i < 8; i++)
 		{

@@ -77,6 +77,8 @@ public static class Scenes
 		Part(mc, "BackToButton", mc.ResultsMenu);
 		Part(mc, "OnlineTop10BackButton", mc.OnlineTop10Menu);
 		Part(mc, "NotifyOkButton", mc.NotifyPopUp);
+		foreach (string sprite in new[] { "Layout1OFF", "Layout1ON", "Layout2OFF", "Layout2ON" }) Part(mc, sprite, mc.SettingsMenu).AddComponent<tk2dSlicedSprite>();
+		Part(mc, "SteeringTypeText", mc.SettingsMenu).GetComponent<tk2dTextMesh>().text = "STEERING";
 
 		Controls controls = Obj("Controls").AddComponent<Controls>();
 		GameObject canvas = Obj("Canvas");

@@ -123,8 +123,6 @@ public class ControlSize : MonoBehaviour {
                 Left.SetActive(true);
                 Right.SetActive(true);
             }
-            // This block runs after the steering block, so its Left/Right choice is the one that
-            // stands.
             if (joystickOn) { 
             joystick.rectTransform.anchoredPosition3D= new Vector3 (252,110, 0);
 			Left.SetActive (false);
@@ -133,8 +131,8 @@ public class ControlSize : MonoBehaviour {
             else
             {
                 joystickParent.SetActive(false);
-                Left.SetActive(true);
-                Right.SetActive(true);
+                Left.SetActive(!swOn);
+                Right.SetActive(!swOn);
             }
         }
         else if(Layout == "Layout2"){
@@ -159,8 +157,8 @@ public class ControlSize : MonoBehaviour {
             else
             {
                 joystickParent.SetActive(false);
-                Left.SetActive(true);
-                Right.SetActive(true);
+                Left.SetActive(!swOn);
+                Right.SetActive(!swOn);
             }
         }
        

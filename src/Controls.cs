@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows, hides and sizes the on-screen driving buttons. Buttons is on when the steering type is
-/// BUTTONS; Small and Normal follow the button-size setting.
+/// Shows and hides the on-screen driving buttons. Reset, Throttle and Brake serve every steering
+/// type; Left and Right only the BUTTONS type, which Buttons is on for. Small and Normal follow
+/// the button-size setting.
 /// </summary>
 public class Controls : MonoBehaviour {
 	public bool Buttons;
@@ -15,13 +16,18 @@ public class Controls : MonoBehaviour {
 	public GameObject Right;
 	public GameObject Reset;
 
+	void Awake () {
+		Normal = PlayerPrefs.GetString("ButtonSize") == "Normal";
+		Small = PlayerPrefs.GetString("ButtonSize") == "Large";
+	}
+
 	public void ShowReset() {
 		Reset.SetActive(true);
+		Throttle.SetActive(true);
+		Brake.SetActive(true);
 	}
 
 	public void ShowButtons() {
-		Throttle.SetActive(true);
-		Brake.SetActive(true);
 		Left.SetActive(true);
 		Right.SetActive(true);
 	}

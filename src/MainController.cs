@@ -1044,6 +1044,7 @@ public class MainController : MonoBehaviour
 	void ResumeGame ()
 	{
 		SettingsOn = false;
+		ExitOn = false;
 		pause = false;
 		TouchOn();
 		Time.timeScale = savedTimeScale;
@@ -2255,7 +2256,6 @@ public class MainController : MonoBehaviour
 		}
 		
 		// Escape opens the exit menu only during the race and only when no other menu is open.
-		// ExitOn stays true until another menu replaces it.
 		if (Input.GetKeyDown (KeyCode.Escape) && !finished && !SettingsOn && !ExitOn)
 		{
 			TouchOff();

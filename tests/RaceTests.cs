@@ -5,22 +5,6 @@ using Xunit;
 
 public class RaceTests : GameTest
 {
-	static MainController Race(params string[] prefs)
-	{
-		foreach (string pref in new[] { "PlayerCount=4", "VEHICLE=TRACTOR", "LapCount=2", "P1Name=Ann", "Tracklist=Kiemola,Boxi", "TrackCount=2", "Difficulty=2", "Language=ENG" }.Concat(prefs))
-			Host.SetPref(pref.Split('=')[0], pref.Split('=')[1]);
-		Scenes.Register();
-		Engine.Load(PlayerPrefsX.GetStringArray("Tracklist")[0]);
-		return GameObject.Find("MainController").GetComponent<MainController>();
-	}
-
-	static void Click(string name)
-	{
-		Assert.True(Host.Apply("click=" + name), name + " is not reachable");
-	}
-
-	static GameObject Kart(int n) { return GameObject.Find("P" + n); }
-
 	[Fact]
 	public void SpawnsTheChosenVehicleOnTheGridNamedByPlace()
 	{
