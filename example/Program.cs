@@ -9,10 +9,13 @@ using UnityEngine;
 // the user's inputs at their times and prints what the game shows when it changes. Times are
 // seconds of the game's clock since start, which runs on while the game is paused.
 //   dotnet run --project example -- <scene> [Key=Value ...] [[@time:]input ...] [--limit seconds]
-// Inputs: key=Escape, click=<item>, press=<item>, set=<scrollbar or toggle>=<value|on|off>,
-// send=<object>:<message>:<other object>. Without @time an input waits until it can be done.
+// Inputs: key=Escape, click=<item>, press=<item>, set=<object>.<field>=<number|on|off>,
+// send=<object>:<message>:<other object or number>. Without @time an input waits until it can be
+// done; with one, it is dropped if it cannot be done then. With http_proxy set to
+// http://127.0.0.1:<port>, the stand-in server serves the folder named by --serve there.
 public static class Host
 {
+	static readonly string[] Verbs = { "key", "click", "press", "set", "send" };
 	static readonly string[] IntPrefs = { "LapCount", "TrackCount", "Difficulty", "ConnectOK", "CollStatus", "SavedLapCount", "SeasonLoaded" };
 	static readonly string[] FloatPrefs = { "Volume", "Transparency", "Sensitive" };
 	static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
@@ -21,24 +24,28 @@ public static class Host
 	public static int Main(string[] args)
 	{
 		float limit = 900f;
+		string served = "served";
 		Queue<string> inputs = new Queue<string>();
 		for (int i = 1; i < args.Length; i++)
 		{
 			if (args[i] == "--limit") limit = float.Parse(args[++i], CultureInfo.InvariantCulture);
-			else if (args[i].StartsWith("@") || args[i].Split('=')[0].ToLower() == args[i].Split('=')[0]) inputs.Enqueue(args[i]);
+			else if (args[i] == "--serve") served = args[++i];
+			else if (args[i].StartsWith("@") || Verbs.Contains(args[i].Split('=')[0])) inputs.Enqueue(args[i]);
 			else SetPref(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1));
 		}
+		Uri proxy = Environment.GetEnvironmentVariable("http_proxy") is string p && p != "" ? new Uri(p) : null;
+		using StandInServer server = proxy != null && proxy.Host == "127.0.0.1" ? new StandInServer(served, proxy.Port) : null;
 		Scenes.Register();
 		Engine.SceneLoaded += Loaded;
 		Engine.Load(args[0]);
 		mainMenuLoaded = false;
 		while (Time.realtimeSinceStartup < limit && !mainMenuLoaded)
 		{
-			while (inputs.Count > 0 && Apply(inputs.Peek())) inputs.Dequeue();
+			while (inputs.Count > 0 && (Apply(inputs.Peek()) || Due(inputs.Peek()))) inputs.Dequeue();
 			Engine.Frame();
 			Show();
 		}
-		foreach (string file in Directory.GetFiles(Engine.DataPath, "*_laptimes11.xml").OrderBy(f => f))
+		foreach (string file in Directory.Exists(Engine.DataPath) ? Directory.GetFiles(Engine.DataPath, "*_laptimes11.xml").OrderBy(f => f) : Enumerable.Empty<string>())
 		{
 			PlayerPrefs.SetString("CurrentTrackName", Path.GetFileName(file).Replace("_laptimes11.xml", ""));
 			foreach (BestTime t in Laptimes.LoadHOF().LapTime) Print(Path.GetFileName(file) + ": " + t.UserName + " on " + t.TrackName + " " + Format(t.Fastest));
@@ -52,6 +59,14 @@ public static class Host
 		else if (IntPrefs.Contains(key)) PlayerPrefs.SetInt(key, int.Parse(value));
 		else if (FloatPrefs.Contains(key) || key.EndsWith("Points")) PlayerPrefs.SetFloat(key, float.Parse(value, CultureInfo.InvariantCulture));
 		else PlayerPrefs.SetString(key, value);
+	}
+
+	// A timed input whose time has come but which cannot be done is dropped.
+	static bool Due(string input)
+	{
+		if (!input.StartsWith("@") || Time.realtimeSinceStartup < float.Parse(input.Substring(1, input.IndexOf(':') - 1), CultureInfo.InvariantCulture)) return false;
+		Print("input " + input + " cannot be done");
+		return true;
 	}
 
 	// Does one input if its time has come and it can be done now.
@@ -73,18 +88,20 @@ public static class Host
 		}
 		else if (verb == "set")
 		{
-			string[] part = arg.Split('=');
+			string[] part = { arg.Split('.')[0], arg.Substring(arg.IndexOf('.') + 1).Split('=')[0], arg.Substring(arg.IndexOf('=') + 1) };
 			GameObject g = GameObject.Find(part[0]);
-			if (g == null) return false;
-			if (g.GetComponent<tk2dUIToggleButton>() != null) g.GetComponent<tk2dUIToggleButton>().IsOn = part[1] == "on";
-			else g.GetComponent<tk2dUIScrollbar>().Value = float.Parse(part[1], CultureInfo.InvariantCulture);
+			Component c = g == null ? null : g.GetComponentsInChildren<Component>().FirstOrDefault(x => x.gameObject == g && x.GetType().GetField(part[1]) != null);
+			if (c == null) return false;
+			System.Reflection.FieldInfo f = c.GetType().GetField(part[1]);
+			f.SetValue(c, f.FieldType == typeof(bool) ? (object)(part[2] == "on") : float.Parse(part[2], CultureInfo.InvariantCulture));
 		}
 		else if (verb == "send")
 		{
 			string[] part = arg.Split(':');
 			GameObject target = GameObject.Find(part[0]), other = GameObject.Find(part[2]);
-			if (target == null || other == null) return false;
-			Engine.Send(target, part[1], new Collision(other));
+			bool number = float.TryParse(part[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value);
+			if (target == null || (other == null && !number)) return false;
+			Engine.Send(target, part[1], number ? (object)value : new Collision(other));
 		}
 		Print("input " + input);
 		return true;
@@ -104,6 +121,8 @@ public static class Host
 				+ ", SavedDifficulty " + PlayerPrefs.GetInt("SavedDifficulty") + ", SavedVehicle " + PlayerPrefs.GetString("SavedVehicle") + ", SavedTrackList " + string.Join(",", PlayerPrefsX.GetStringArray("SavedTrackList"))
 				+ ", SavedP1Points.." + string.Join(" ", Enumerable.Range(1, 8).Select(n => PlayerPrefs.GetFloat("SavedP" + n + "Points"))));
 		mainMenuLoaded = name == "2DMainMenu";
+		if (mainMenuLoaded) Print("init pref " + (PlayerPrefs.HasKey("init") ? "set" : "none"));
+		tickerX = float.PositiveInfinity;
 		shown.Clear();
 	}
 
@@ -124,9 +143,29 @@ public static class Host
 		return string.Format("{0:00}:{1:00}:{2:000}", (int)seconds / 60, (int)seconds % 60, (int)(seconds * 1000) % 1000);
 	}
 
+	// What the main menu shows: the news ticker, the slider label and the init pref.
+	static void ShowMainMenu()
+	{
+		GameObject news = GameObject.Find("News");
+		ScrollText ticker = news.GetComponent<ScrollText>();
+		string text = news.GetComponent<tk2dTextMesh>().text;
+		Report("news", "'" + (text.Length > 40 ? text.Substring(0, 40) + "...' (" + text.Length + " characters)" : text + "'") + ", scrolls from x " + ticker.startPos.x + " to x " + ticker.endPos.x);
+		Report("news shown", news.GetComponent<MeshRenderer>().enabled.ToString());
+		if (news.transform.position.x > tickerX + 1) Print("news back at x " + news.transform.position.x);
+		tickerX = news.transform.position.x;
+		Report("slider label", GameObject.Find("SliderLabel").GetComponent<UnityEngine.UI.Text>().text);
+		float x = GameObject.Find("SliderValueText").transform.localPosition.x;
+		Report("slider value settled at x", Math.Abs(x - sliderX) < 0.0002f ? x.ToString("0.00", CultureInfo.InvariantCulture) : null);
+		sliderX = x;
+		Report("init pref", PlayerPrefs.HasKey("init") ? "set" : "none");
+	}
+
+	static float tickerX, sliderX;
+
 	// What the race scene shows: countdown, menus, result rows, standings and the time scale.
 	static void Show()
 	{
+		if (Application.loadedLevelName == "2DMainMenu") ShowMainMenu();
 		GameObject main = GameObject.Find("MainController");
 		if (main == null) return;
 		MainController mc = main.GetComponent<MainController>();
@@ -139,6 +178,8 @@ public static class Host
 		HUD hud = GameObject.Find("HUD").GetComponent<HUD>();
 		foreach (string menu in new[] { "ExitMenu", "SettingsMenu", "NextRaceMenu", "ResultsMenu", "OnlineTop10Menu", "NotifyPopUp" })
 			Report(menu, ((GameObject)typeof(MainController).GetField(menu).GetValue(mc)).activeSelf ? "open" : "closed", ", HUD lap time " + hud.P1LapTimeText.text);
+		Report("online top 10", mc.OnlineTop10Menu.activeSelf ? GameObject.Find("MAIN").GetComponent<HSController>().Top10List.text.Replace("\n", " | ") : null);
+		Report("online top 10 button", mc.OnlineTop10Button.collider.enabled ? "enabled" : "greyed " + mc.OnlineTop10Text.color);
 		Report("notice", mc.NotifyPopUp.activeSelf ? mc.NotifyText.text : null, "; prefs ControlLayout " + PlayerPrefs.GetString("ControlLayout") + ", SteeringType " + PlayerPrefs.GetString("SteeringType") + ", ScreenView " + PlayerPrefs.GetString("ScreenView")
 			+ ", ButtonSize " + PlayerPrefs.GetString("ButtonSize") + ", Volume " + PlayerPrefs.GetFloat("Volume") + ", Sensitive " + PlayerPrefs.GetFloat("Sensitive") + ", Transparency " + PlayerPrefs.GetFloat("Transparency"));
 		if (mc.SettingsMenu.activeSelf)

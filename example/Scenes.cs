@@ -12,7 +12,7 @@ public static class Scenes
 	public static void Register()
 	{
 		foreach (string track in PlayerPrefsX.GetStringArray("Tracklist")) Engine.Scene(track, Race);
-		Engine.Scene("2DMainMenu", () => { });
+		Engine.Scene("2DMainMenu", MainMenu);
 		foreach (string vehicle in Vehicles)
 			for (int n = 1; n <= 8; n++) Engine.Prefab(vehicle + "/P" + n + "_" + vehicle, Kart(n, vehicle));
 	}
@@ -55,6 +55,22 @@ public static class Scenes
 		Obj("bodyP" + n + "_paint", kart).AddComponent<MeshRenderer>();
 		Obj(vehicle, kart).AddComponent<MeshRenderer>();
 		return kart;
+	}
+
+	static void MainMenu()
+	{
+		GameObject menu = Obj("MainMenu");
+		menu.AddComponent<TwoDMenuControl>().MainMenuOn = true;
+		GameObject news = Obj("News");
+		news.transform.position = new Vector3(60, -150, 0);
+		news.AddComponent<tk2dTextMesh>();
+		news.AddComponent<MeshRenderer>();
+		news.AddComponent<ScrollText>().MainMenu = menu;
+		Obj("InitStore").AddComponent<InitStore>();
+		Obj("SliderLabel").AddComponent<ShowSliderValue>();
+		SliderValuePosition slider = Obj("SliderValuePosition").AddComponent<SliderValuePosition>();
+		Part(slider, "ScrollBar", slider.gameObject);
+		Part(slider, "SliderValueText", slider.gameObject);
 	}
 
 	static void Race()
@@ -111,7 +127,10 @@ public static class Scenes
 			typeof(StartPoints).GetField("startPoint" + n).SetValue(start, point.transform);
 		}
 		for (int i = 1; i <= 3; i++) Obj("Checkpoint" + i, tag: "Checkpoint").transform.position = Track.PointAt(i * 0.25f);
-		Obj("MAIN").AddComponent<HSController>();
+		HSController scores = Obj("MAIN").AddComponent<HSController>();
+		Part(scores, "Top10List", mc.OnlineTop10Menu);
+		string proxy = Environment.GetEnvironmentVariable("http_proxy");
+		scores.topScoresURL = string.IsNullOrEmpty(proxy) ? "" : proxy.TrimEnd('/') + "/top10/";
 		JSpawnGhosts ghosts = Obj("Ghosts").AddComponent<JSpawnGhosts>();
 		GameObject ghost = Obj("Ghost", active: false);
 		ghost.AddComponent<Rigidbody>();

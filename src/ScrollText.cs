@@ -14,6 +14,7 @@ using System.Collections;
         void Start()
         {
             MainMenuOn = MainMenu.GetComponent<TwoDMenuControl>().MainMenuOn;
+            startPos = transform.position;
             StartCoroutine(Check());
         }
 
@@ -31,14 +32,12 @@ using System.Collections;
             }
             else
             {
-                // Exactly 300 characters matches neither branch and keeps the previous Lenght,
-                // which starts at 0.
                 if (w.text.Length < 300)
                 {
                     // For example, 100 characters gives an end x of -320.
                     Lenght = w.text.Length*3.2f;
                 }
-                else if (w.text.Length > 300)
+                else
                 {
                     Lenght = w.text.Length*2.2f;
                 }
@@ -48,7 +47,6 @@ using System.Collections;
                 gameObject.GetComponent<tk2dTextMesh>().Commit();
             }
 
-            startPos = transform.position;
             endPos = new Vector3(Lenght, transform.position.y, transform.position.z);
         }
 
@@ -59,8 +57,6 @@ using System.Collections;
 
             if (MainMenuOn)
             {
-                // Starts a fresh download every frame while the menu is shown.
-                StartCoroutine(Check());
                 gameObject.GetComponent<MeshRenderer>().enabled = true;
             }
             else
@@ -75,8 +71,7 @@ using System.Collections;
             }
             else
             {
-                // Once the end is reached, it jumps back to where it was when the last download
-                // finished.
+                // Once the end is reached, it jumps back to where it started.
                 transform.position = startPos;
             }
            

@@ -1,14 +1,33 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts on a fresh engine and an empty data folder.
+// Each test starts on a fresh engine and an empty data folder. The stand-in server on 127.0.0.1
+// serves the score list and, through the proxy setting, the news feed at its fixed address.
 public abstract class GameTest
 {
+	protected static readonly string Served = Directory.CreateTempSubdirectory("served").FullName;
+	protected static readonly StandInServer Server;
+
+	// Before any download of the run, so that the proxy setting is the one the client takes.
+	static GameTest() { Server = Start(); }
+
+	static StandInServer Start()
+	{
+		StandInServer server = new StandInServer(Served, 0);
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + server.Port) { BypassList = new[] { @"127\.0\.0\.1" } };
+		Directory.CreateDirectory(Path.Combine(Served, "top10"));
+		Directory.CreateDirectory(Path.Combine(Served, "feed"));
+		File.WriteAllText(Path.Combine(Served, "top10", "Kiemola.txt"), "1. Ann 00:10:499\n2. Bob 00:11:020");
+		return server;
+	}
+
 	protected GameTest()
 	{
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
@@ -30,5 +49,10 @@ public abstract class GameTest
 	}
 
 	protected static GameObject Kart(int n) { return GameObject.Find("P" + n); }
+
+	protected static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++) Engine.Frame();
+	}
 
 }
