@@ -162,10 +162,26 @@ public static class Host
 
 	static float tickerX, sliderX;
 
+	// What the hall of fame shows: each card with times, the scroll length and the drop-down.
+	static void ShowHallOfFame()
+	{
+		HallFame hall = GameObject.Find("HallFame").GetComponent<HallFame>();
+		foreach (Transform card in hall.ScrollableArea.contentContainer.transform)
+		{
+			string rows = string.Join(", ", Enumerable.Range(1, 10).Select(k => (card.Find("Pos" + k + "NameLabel").GetComponent<tk2dTextMesh>().text + " " + card.Find("Pos" + k + "TimeLabel").GetComponent<tk2dTextMesh>().text).Trim()).Where(r => r != ""));
+			if (rows != "") Report("card " + card.GetComponentsInChildren<tk2dTextMesh>()[0].text, "sprite " + card.Find("TrackPic").GetComponent<tk2dSlicedSprite>().spriteName + " at x " + card.localPosition.x + ": " + rows);
+		}
+		Report("cards", hall.ScrollableArea.contentContainer.transform.Cast<Transform>().Count() + ", scroll length " + hall.ScrollableArea.ContentLength);
+		HallFameTracks tracks = GameObject.Find("HallFameTracks").GetComponent<HallFameTracks>();
+		Report("drop-down", "main " + tracks.ItemMainText.text + ", current '" + tracks.CurrentTrack + "', list " + (tracks.ItemList.activeSelf ? "open" : "closed") + ", toggle " + (tracks.ItemListButton.GetComponent<tk2dUIToggleButton>().IsOn ? "on" : "off")
+			+ ", CurrentTrackName " + PlayerPrefs.GetString("CurrentTrackName") + ", buttons " + string.Join(" ", Enumerable.Range(1, 8).Select(i => ((tk2dTextMesh)typeof(HallFameTracks).GetField("ItemButton0" + i + "TextOff").GetValue(tracks)).text)));
+	}
+
 	// What the race scene shows: countdown, menus, result rows, standings and the time scale.
 	static void Show()
 	{
 		if (Application.loadedLevelName == "2DMainMenu") ShowMainMenu();
+		if (Application.loadedLevelName == "HallOfFame") ShowHallOfFame();
 		GameObject main = GameObject.Find("MainController");
 		if (main == null) return;
 		MainController mc = main.GetComponent<MainController>();

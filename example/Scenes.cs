@@ -13,6 +13,7 @@ public static class Scenes
 	{
 		foreach (string track in PlayerPrefsX.GetStringArray("Tracklist")) Engine.Scene(track, Race);
 		Engine.Scene("2DMainMenu", MainMenu);
+		Engine.Scene("HallOfFame", HallOfFame);
 		foreach (string vehicle in Vehicles)
 			for (int n = 1; n <= 8; n++) Engine.Prefab(vehicle + "/P" + n + "_" + vehicle, Kart(n, vehicle));
 	}
@@ -71,6 +72,34 @@ public static class Scenes
 		SliderValuePosition slider = Obj("SliderValuePosition").AddComponent<SliderValuePosition>();
 		Part(slider, "ScrollBar", slider.gameObject);
 		Part(slider, "SliderValueText", slider.gameObject);
+	}
+
+	// Cards are 64 wide; missing art is a blank sprite collection.
+	static void HallOfFame()
+	{
+		HallFame hall = Obj("HallFame").AddComponent<HallFame>();
+		Part(hall, "TrackImages", hall.gameObject);
+		Part(hall, "ScrollableArea", hall.gameObject);
+		Part(hall.ScrollableArea, "contentContainer", hall.gameObject);
+		GameObject card = Part(hall, "prefabItem", hall.gameObject);
+		hall.prefabItem.bMax = new Vector3(64, 40, 0);
+		Obj("Name", card).AddComponent<tk2dTextMesh>();
+		Obj("TrackPic", card).AddComponent<tk2dSlicedSprite>();
+		for (int k = 1; k <= 10; k++)
+		{
+			Obj("Pos" + k + "NameLabel", card).AddComponent<tk2dTextMesh>();
+			Obj("Pos" + k + "TimeLabel", card).AddComponent<tk2dTextMesh>();
+		}
+		HallFameTracks tracks = Obj("HallFameTracks").AddComponent<HallFameTracks>();
+		Part(tracks, "ItemListButton", tracks.gameObject).AddComponent<tk2dUIToggleButton>();
+		Part(tracks, "ItemMainText", tracks.gameObject);
+		GameObject list = Part(tracks, "ItemList", tracks.gameObject);
+		for (int i = 1; i <= 8; i++)
+		{
+			GameObject button = Part(tracks, "ItemButton0" + i, list);
+			Part(tracks, "ItemButton0" + i + "TextOff", button);
+			Part(tracks, "ItemButton0" + i + "TextDown", button);
+		}
 	}
 
 	static void Race()
