@@ -194,6 +194,19 @@ public static class Host
 		HUD hud = GameObject.Find("HUD").GetComponent<HUD>();
 		foreach (string menu in new[] { "ExitMenu", "SettingsMenu", "NextRaceMenu", "ResultsMenu", "OnlineTop10Menu", "NotifyPopUp" })
 			Report(menu, ((GameObject)typeof(MainController).GetField(menu).GetValue(mc)).activeSelf ? "open" : "closed", ", HUD lap time " + hud.P1LapTimeText.text);
+		GameObject p1 = GameObject.Find("P1");
+		if (p1 != null)
+		{
+			WaypointProgressTracker tracker = p1.GetComponent<WaypointProgressTracker>();
+			Report("P1 body", p1.transform.Find("bodyP1_paint").GetComponent<MeshRenderer>().enabled ? "shown" : "hidden", ", layer " + p1.layer + "; at " + p1.transform.position + " facing " + p1.transform.rotation
+				+ ", velocity " + p1.GetComponent<Rigidbody>().velocity + ", progress " + tracker.progressDistance.ToString("0.###", CultureInfo.InvariantCulture) + " (point " + tracker.progressPoint.position + ", target " + tracker.target.position + ")");
+			Report("P1 layer", p1.layer.ToString());
+		}
+		JGhostCar[] ghosts = GameObject.FindGameObjectsWithTag("Untagged").Select(g => g.GetComponent<JGhostCar>()).Where(g => g != null).ToArray();
+		Report("ghosts on the track", ghosts.Length.ToString());
+		foreach (JGhostCar ghost in ghosts)
+			if (ghost.playbackPos % 250 == 1)
+				Report("ghost", "replayed point " + (ghost.playbackPos - 1) + " of " + ghost.endPos + " at " + ghost.transform.position + " " + ghost.transform.rotation + ", P1 recorded " + ghost.playback.GetHistory(ghost.playbackPos - 1).pos + " " + ghost.playback.GetHistory(ghost.playbackPos - 1).rot);
 		Report("online top 10", mc.OnlineTop10Menu.activeSelf ? GameObject.Find("MAIN").GetComponent<HSController>().Top10List.text.Replace("\n", " | ") : null);
 		Report("online top 10 button", mc.OnlineTop10Button.collider.enabled ? "enabled" : "greyed " + mc.OnlineTop10Text.color);
 		Report("notice", mc.NotifyPopUp.activeSelf ? mc.NotifyText.text : null, "; prefs ControlLayout " + PlayerPrefs.GetString("ControlLayout") + ", SteeringType " + PlayerPrefs.GetString("SteeringType") + ", ScreenView " + PlayerPrefs.GetString("ScreenView")

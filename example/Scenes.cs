@@ -40,6 +40,7 @@ public static class Scenes
 	static GameObject Kart(int n, string vehicle)
 	{
 		GameObject kart = Obj("P" + n + "_" + vehicle, tag: "Car");
+		kart.layer = 10;
 		kart.AddComponent<Timer>().selected = true;
 		CarController car = kart.AddComponent<CarController>();
 		car.player = n == 1;
@@ -164,6 +165,10 @@ public static class Scenes
 		GameObject ghost = Obj("Ghost", active: false);
 		ghost.AddComponent<Rigidbody>();
 		ghosts.original = ghost.AddComponent<JGhostCar>();
+		Obj("SpawnTrigger", tag: "SpawnTrigger");
+		Obj("Bridge", tag: "Bridge");
+		Obj("BridgeRespawn").transform.position = new Vector3(0, 2, -60);
+		Obj("BridgeRespawnPoint").transform.position = new Vector3(10, 0, -60);
 		Obj("Track").AddComponent<Track>();
 	}
 }

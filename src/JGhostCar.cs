@@ -10,7 +10,7 @@ public class JGhostCar : CarController {
 	float steer = 0.0f;
 	float accel = 0.0f;
 
-	void Start() {
+	void Awake() {
 		playback = GameObject.Find("P1").GetComponent<JRecordRoute>();
 		gameObject.SetActive(false);
 	}
