@@ -43,7 +43,7 @@ public static class Host
 		{
 			while (inputs.Count > 0 && (Apply(inputs.Peek()) || Due(inputs.Peek()))) inputs.Dequeue();
 			Engine.Frame();
-			Show();
+			if (!mainMenuLoaded) Show();
 		}
 		foreach (string file in Directory.Exists(Engine.DataPath) ? Directory.GetFiles(Engine.DataPath, "*_laptimes11.xml").OrderBy(f => f) : Enumerable.Empty<string>())
 		{
@@ -185,7 +185,7 @@ public static class Host
 		GameObject main = GameObject.Find("MainController");
 		if (main == null) return;
 		MainController mc = main.GetComponent<MainController>();
-		Report("countdown", mc.Counter.text);
+		Report("countdown", mc.Counter.text == "" ? null : mc.Counter.text);
 		if (mc.Counter.text == "GO!!")
 			foreach (GameObject kart in mc.Karts)
 				Report(kart.name, kart.GetComponent<Timer>().PlayerName + ", " + Scenes.Vehicles.First(v => kart.transform.Find(v) != null) + " maxTorque " + kart.GetComponent<CarController>().maxTorque + " cautiousMaxDistance " + kart.GetComponent<CarAIControl>().cautiousMaxDistance);
