@@ -10,7 +10,7 @@ using Xunit;
 
 // Each test starts on a fresh engine and an empty data folder. The stand-in server on 127.0.0.1
 // serves the score list and, through the proxy setting, the news feed at its fixed address.
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected static readonly string Served = Directory.CreateTempSubdirectory("served").FullName;
 	protected static readonly StandInServer Server;
@@ -32,6 +32,11 @@ public abstract class GameTest
 	{
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Engine.Reset();
+	}
+
+	public void Dispose()
+	{
+		if (Directory.Exists(Engine.DataPath)) Directory.Delete(Engine.DataPath, true);
 	}
 
 	protected static MainController Race(params string[] prefs)
