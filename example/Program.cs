@@ -211,9 +211,9 @@ public static class Host
 		Report("online top 10 button", mc.OnlineTop10Button.collider.enabled ? "enabled" : "greyed " + mc.OnlineTop10Text.color);
 		Report("notice", mc.NotifyPopUp.activeSelf ? mc.NotifyText.text : null, "; prefs ControlLayout " + PlayerPrefs.GetString("ControlLayout") + ", SteeringType " + PlayerPrefs.GetString("SteeringType") + ", ScreenView " + PlayerPrefs.GetString("ScreenView")
 			+ ", ButtonSize " + PlayerPrefs.GetString("ButtonSize") + ", Volume " + PlayerPrefs.GetFloat("Volume") + ", Sensitive " + PlayerPrefs.GetFloat("Sensitive") + ", Transparency " + PlayerPrefs.GetFloat("Transparency"));
+		Controls controls = GameObject.Find("Controls").GetComponent<Controls>();
 		if (mc.SettingsMenu.activeSelf)
 		{
-			Controls controls = GameObject.Find("Controls").GetComponent<Controls>();
 			GameObject camera = GameObject.Find("PlayerCamera");
 			Report("labels", string.Join(" | ", new[] { mc.Volume_Text, mc.SteerAngle_Text, mc.ControlTrans_Text, mc.Screen_Text, mc.ControlSize_Text, mc.ControlLayout_Text }.Concat(mc.Save_Texts).Concat(mc.SettingsExit_Texts).Concat(mc.SettingsResume_Texts).Select(t => t.text)));
 			Report("volume", mc.VolumeText.text + ", listener volume " + AudioListener.volume);
@@ -226,7 +226,7 @@ public static class Host
 		}
 		foreach (string button in new[] { "Throttle", "Brake", "Reset", "Left", "Right" })
 		{
-			GameObject g = (GameObject)typeof(Controls).GetField(button).GetValue(GameObject.Find("Controls").GetComponent<Controls>());
+			GameObject g = (GameObject)typeof(Controls).GetField(button).GetValue(controls);
 			Report(button, g.activeSelf ? "shown at " + V(g.transform.localPosition) + " scale " + V(g.transform.localScale) : "hidden");
 		}
 		ControlSize size = GameObject.Find("Canvas").GetComponent<ControlSize>();

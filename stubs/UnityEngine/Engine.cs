@@ -61,7 +61,7 @@ namespace UnityEngine
 
 		static void Unload()
 		{
-			foreach (GameObject g in objects.ToList()) if (g.activeInHierarchy) foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>()) if (b.enabled && b.awoken) Call(b, "OnDisable");
+			foreach (GameObject g in objects.ToList()) if (g.activeInHierarchy) Disable(g);
 			foreach (GameObject g in objects.ToList()) Kill(g);
 			objects.Clear();
 			routines.Clear();
@@ -168,8 +168,13 @@ namespace UnityEngine
 		{
 			if (loading || !objects.Contains(g)) return;
 			if (active) Wake(g);
-			else foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList()) if (b.enabled && b.awoken) Call(b, "OnDisable");
+			else Disable(g);
 			foreach (Transform child in g.transform) if (child.gameObject.activeSelf) ActiveChanged(child.gameObject, active);
+		}
+
+		static void Disable(GameObject g)
+		{
+			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList()) if (b.enabled && b.awoken) Call(b, "OnDisable");
 		}
 
 		// Awake (once) and OnEnable for each script of an object that has become active.
