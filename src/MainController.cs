@@ -1118,6 +1118,15 @@ public class MainController : MonoBehaviour
 			// Exiting after the race clears the resume track and stores the next track instead.
 			PlayerPrefs.SetString ("SavedThisTrack", string.Empty);
 			PlayerPrefs.SetString ("SavedNextTrack", NextLevelName);
+			// The season totals now hold this race's points, which the saved season carries on.
+			P1Points = PlayerPrefs.GetFloat ("P1Points");
+			P2Points = PlayerPrefs.GetFloat ("P2Points");
+			P3Points = PlayerPrefs.GetFloat ("P3Points");
+			P4Points = PlayerPrefs.GetFloat ("P4Points");
+			P5Points = PlayerPrefs.GetFloat ("P5Points");
+			P6Points = PlayerPrefs.GetFloat ("P6Points");
+			P7Points = PlayerPrefs.GetFloat ("P7Points");
+			P8Points = PlayerPrefs.GetFloat ("P8Points");
 			SaveSeason();
 			Time.timeScale = 1f;
 			fade.NextScene = "2DMainMenu";
@@ -2510,11 +2519,6 @@ public class MainController : MonoBehaviour
 			{
 				Time.timeScale = timeScale;
 			}
-			
-			if (finishedKarts.Count.ToString() == PlayerCount)
-			{
-				Time.timeScale = timeScale;
-			}
 		}
 
 		else if (car.tag == "Car" && car.GetComponent<CarController>().computer == true) 
@@ -2536,6 +2540,11 @@ public class MainController : MonoBehaviour
 				wheels[i].enabled = false;
 			}
         }
+		
+		if (finishedKarts.Count.ToString() == PlayerCount)
+		{
+			Time.timeScale = timeScale;
+		}
 	}
 	
 	public string GetTrackName ()

@@ -10,6 +10,7 @@ public class RespawnPlayer : MonoBehaviour {
 	public bool IgnoreColl;
 	private bool Bridge;
 	private int CollStatus;
+	private bool ResetPending;
 
 	public float LiftValue = 2f;
 	
@@ -36,17 +37,23 @@ public class RespawnPlayer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs as a coroutine each physics step of contact, so a stopped car can queue several resets
-	/// after the one-second wait.
+	/// Runs as a coroutine each physics step of contact; while one reset waits out its second, the
+	/// later steps queue none.
 	/// </summary>
 	IEnumerator OnCollisionStay(Collision collision){
+		if (ResetPending)
+			yield break;
 		if (collision.gameObject.tag == "SpawnTrigger" && ProgressTrack.speed < 0.5f ) {
+			ResetPending = true;
 			yield return new WaitForSeconds(1);
 			Reset();
+			ResetPending = false;
 			
 		} else if (collision.gameObject.tag == "Bridge" && ProgressTrack.speed < 0.5f) {
+			ResetPending = true;
 			yield return new WaitForSeconds(1);
 			ResetBridge();			
+			ResetPending = false;
 		}
 	}
 	

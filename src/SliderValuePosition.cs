@@ -11,8 +11,8 @@ public GameObject SliderValueText;
 	void Update () {
 		// Exactly 0.5 matches neither branch, so the label stays where it is.
 		if (ScrollBar.percent < 0.50f) 
-			SliderValueText.transform.localPosition = new Vector3 (Mathf.Lerp (SliderValueText.transform.localPosition.x, 1.8f, Time.fixedDeltaTime / 0.8f), -0.146f, 7.896f);
+			SliderValueText.transform.localPosition = new Vector3 (Mathf.Lerp (SliderValueText.transform.localPosition.x, 1.8f, Time.unscaledDeltaTime / 0.8f), -0.146f, 7.896f);
 		else if (ScrollBar.percent > 0.50f)
-			SliderValueText.transform.localPosition = new Vector3 (Mathf.Lerp (SliderValueText.transform.localPosition.x, 0.906f, Time.fixedDeltaTime / 0.8f), -0.146f, 7.896f);
+			SliderValueText.transform.localPosition = new Vector3 (Mathf.Lerp (SliderValueText.transform.localPosition.x, 0.906f, Time.unscaledDeltaTime / 0.8f), -0.146f, 7.896f);
 	}
 }

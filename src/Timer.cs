@@ -82,11 +82,9 @@ public class Timer : MonoBehaviour {
 		if (!raceStarted) {
 			// Until SetRaceStart is called, startTime follows the clock, so fullTime stays at zero
 			// before the start.
-			startTime = Time.time * 0.5f;
+			startTime = Time.time;
 		}
-		// fullTime advances half a second per second of Time.time; 10 s after the start it reads
-		// 5.
-		fullTime = Time.time * 0.5f - startTime;
+		fullTime = Time.time - startTime;
 		if (lapCount >= 0) {
 			lapTime = fullTime - lastFLTime;
 		}

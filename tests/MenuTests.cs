@@ -63,15 +63,16 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void ExitAfterTheRaceKeepsTheNextTrackAndTheLapRecord()
+	public void ExitAfterTheRaceKeepsTheNextTrackTheNewTotalsAndTheLapRecord()
 	{
-		MainController mc = Race();
+		MainController mc = Race("P2Points=20");
 		while (!mc.finished) Engine.Frame();
 		Escape();
 		Assert.False(mc.ExitMenu.activeSelf);
 		Click("ExitButton");
 		Engine.Run(3f);
 		Assert.Equal(("2DMainMenu", "", "Boxi"), (Application.loadedLevelName, PlayerPrefs.GetString("SavedThisTrack"), PlayerPrefs.GetString("SavedNextTrack")));
+		Assert.Equal((12f, 34f), (PlayerPrefs.GetFloat("SavedP1Points"), PlayerPrefs.GetFloat("SavedP2Points")));
 		PlayerPrefs.SetString("CurrentTrackName", "Kiemola");
 		Assert.Equal("Ann", Assert.Single(Laptimes.LoadHOF().LapTime).UserName);
 	}

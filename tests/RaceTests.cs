@@ -49,11 +49,13 @@ public class RaceTests : GameTest
 		Race();
 		HUD hud = GameObject.Find("HUD").GetComponent<HUD>();
 		Timer p1 = Kart(1).GetComponent<Timer>();
+		while (p1.lapCount < 1) Engine.Frame();
+		float lapStart = Time.time;
 		while (p1.lapCount < 2) Engine.Frame();
 		Engine.Frame();
 		Assert.Equal(("4", "2", "2", "2"), (hud.P1RacersText.text, hud.P1MaxLapText.text, hud.P1LapText.text, hud.P1PosText.text));
 		Assert.Equal(p1.bestTimeString, hud.P1BestTimeText.text);
-		Assert.StartsWith("00:10:5", p1.bestTimeString);
+		Assert.Equal(Time.time - lapStart, p1.bestTime, 0.2f);
 		Assert.StartsWith("00:00:0", hud.P1LapTimeText.text);
 	}
 
@@ -69,7 +71,7 @@ public class RaceTests : GameTest
 		Assert.Equal(new[] { "P2", "P1", "P3", "P4" }, mc.finishedKarts.Select(k => k.name));
 		Assert.Equal(new[] { 12f, 34f, 9f, 6f }, Enumerable.Range(1, 4).Select(n => PlayerPrefs.GetFloat("P" + n + "Points")));
 		Assert.Equal(("Mr. Blue", "(34)", "Ann", "(12)"), (mc.FirstName.text, mc.Pos1Total.text, mc.SecondName.text, mc.Pos2Total.text));
-		Assert.Matches(@"^00:20:\d{3}$", mc.FirstTime.text);
+		Assert.Matches(@"^00:40:\d{3}$", mc.FirstTime.text);
 		Assert.False(mc.EndCounterObj.activeSelf);
 	}
 

@@ -23,7 +23,12 @@ public class RespawnGhostTests : GameTest
 		Assert.Equal(10, p1.layer);
 		WaypointProgressTracker tracker = Stuck(p1, 0f, "SpawnTrigger");
 		float progress = tracker.progressDistance;
-		Engine.Run(0.98f);
+		for (int step = 0; step < 3; step++)
+		{
+			Engine.Frame();
+			Stuck(p1, 0f, "SpawnTrigger");
+		}
+		Engine.Run(0.86f);
 		Assert.True(Shown(p1));
 		while (p1.layer != 14) Engine.Frame();
 		Assert.Equal((tracker.progressPoint.position, 2f, 14, false), (p1.transform.position, p1.GetComponent<Rigidbody>().velocity.y, p1.layer, Shown(p1)));
@@ -35,7 +40,7 @@ public class RespawnGhostTests : GameTest
 		Engine.Run(1f);
 		Assert.True(Shown(p1));
 		Engine.Run(4.1f);
-		Assert.Equal((10, true), (p1.layer, Shown(p1)));
+		Assert.Equal((10, true, progress + 0.1f), (p1.layer, Shown(p1), tracker.progressDistance));
 	}
 
 	[Fact]
