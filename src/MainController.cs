@@ -2098,8 +2098,8 @@ public class MainController : MonoBehaviour
 		// third field is milliseconds. For example, 83.456 s displays as 01:23:456.
 		int minutes1 = (int) finishedKarts[0].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds1 = (int) finishedKarts[0].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds1 = (int) (finishedKarts[0].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		FirstFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes1, seconds1, hunds1);			
+		int millis1 = (int) (finishedKarts[0].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		FirstFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes1, seconds1, millis1);			
 		FirstTime.text = FirstFinishedTime;
 		FirstTime.Commit();
 		FirstName.text = finishedKarts[0].GetComponent<Timer>().PlayerName;
@@ -2115,8 +2115,8 @@ public class MainController : MonoBehaviour
 		PlayerPrefs.SetFloat (finished + "Points", Pos2Tot);
 		int minutes2 = (int) finishedKarts[1].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds2 = (int) finishedKarts[1].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds2 = (int) (finishedKarts[1].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		SecondFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes2, seconds2, hunds2);			
+		int millis2 = (int) (finishedKarts[1].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		SecondFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes2, seconds2, millis2);			
 		SecondTime.text = SecondFinishedTime;
 		SecondTime.Commit();
 		SecondName.text = finishedKarts[1].GetComponent<Timer>().PlayerName;
@@ -2132,8 +2132,8 @@ public class MainController : MonoBehaviour
 		PlayerPrefs.SetFloat (finished + "Points", Pos3Tot);
 		int minutes3 = (int) finishedKarts[2].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds3 = (int) finishedKarts[2].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds3 = (int) (finishedKarts[2].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		ThirdFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes3, seconds3, hunds3);			
+		int millis3 = (int) (finishedKarts[2].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		ThirdFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes3, seconds3, millis3);			
 		ThirdTime.text = ThirdFinishedTime;
 		ThirdTime.Commit();
 		ThirdName.text = finishedKarts[2].GetComponent<Timer>().PlayerName;
@@ -2149,8 +2149,8 @@ public class MainController : MonoBehaviour
 		PlayerPrefs.SetFloat (finished + "Points", Pos4Tot);
 		int minutes4 = (int) finishedKarts[3].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds4 = (int) finishedKarts[3].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds4 = (int) (finishedKarts[3].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		FourthFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes4, seconds4, hunds4);			
+		int millis4 = (int) (finishedKarts[3].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		FourthFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes4, seconds4, millis4);			
 		FourthTime.text = FourthFinishedTime;
 		FourthTime.Commit();
 		FourthName.text = finishedKarts[3].GetComponent<Timer>().PlayerName;
@@ -2166,8 +2166,8 @@ public class MainController : MonoBehaviour
 		PlayerPrefs.SetFloat (finished + "Points", Pos5Tot);
 		int minutes5 = (int) finishedKarts[4].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds5 = (int) finishedKarts[4].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds5 = (int) (finishedKarts[4].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		FifthFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes5, seconds5, hunds5);			
+		int millis5 = (int) (finishedKarts[4].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		FifthFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes5, seconds5, millis5);			
 		FifthTime.text = FifthFinishedTime;
 		FifthTime.Commit();
 		FifthName.text = finishedKarts[4].GetComponent<Timer>().PlayerName;
@@ -2183,8 +2183,8 @@ public class MainController : MonoBehaviour
 		PlayerPrefs.SetFloat (finished + "Points", Pos6Tot);
 		int minutes6 = (int) finishedKarts[5].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds6 = (int) finishedKarts[5].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds6 = (int) (finishedKarts[5].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		SixthFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes6, seconds6, hunds6);			
+		int millis6 = (int) (finishedKarts[5].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		SixthFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes6, seconds6, millis6);			
 		SixthTime.text = SixthFinishedTime;
 		SixthTime.Commit();
 		SixthName.text = finishedKarts[5].GetComponent<Timer>().PlayerName;
@@ -2200,8 +2200,8 @@ public class MainController : MonoBehaviour
 		PlayerPrefs.SetFloat (finished + "Points", Pos7Tot);
 		int minutes7 = (int) finishedKarts[6].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds7 = (int) finishedKarts[6].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds7 = (int) (finishedKarts[6].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		SeventhFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes7, seconds7, hunds7);			
+		int millis7 = (int) (finishedKarts[6].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		SeventhFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes7, seconds7, millis7);			
 		SeventhTime.text = SeventhFinishedTime;
 		SeventhTime.Commit();
 		SeventhName.text = finishedKarts[6].GetComponent<Timer>().PlayerName;
@@ -2217,8 +2217,8 @@ public class MainController : MonoBehaviour
 		PlayerPrefs.SetFloat (finished + "Points", Pos8Tot);
 		int minutes8 = (int) finishedKarts[7].GetComponent<Timer>().GetFinishRaceTime() / 60;
 		int seconds8 = (int) finishedKarts[7].GetComponent<Timer>().GetFinishRaceTime() % 60;
-		int hunds8 = (int) (finishedKarts[7].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
-		EightFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes8, seconds8, hunds8);			
+		int millis8 = (int) (finishedKarts[7].GetComponent<Timer>().GetFinishRaceTime() * 1000.0f) % 1000;
+		EightFinishedTime = string.Format ("{0:00}:{1:00}:{2:000}", minutes8, seconds8, millis8);			
 		EightTime.text = EightFinishedTime;
 		EightTime.Commit();
 		EightName.text = finishedKarts[7].GetComponent<Timer>().PlayerName;

@@ -81,13 +81,13 @@ public class RespawnPlayer : MonoBehaviour {
 	}
 
 	void BlinkOn(){
-		foreach(MeshRenderer yy in Blinks)
-			yy.renderer.enabled=true;
+		foreach(MeshRenderer part in Blinks)
+			part.renderer.enabled=true;
 	}
 	
 	void BlinkOff(){
-		foreach(MeshRenderer yy in Blinks)
-			yy.renderer.enabled=false;
+		foreach(MeshRenderer part in Blinks)
+			part.renderer.enabled=false;
 	}
 
 	
