@@ -116,45 +116,45 @@ void Start () {
         P1Position = 0;
         // Every operand is zero, so each of these strings is "00:00:000", the same layout
         // UpdateTimes writes.
-        P1FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P1BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P1LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P1FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P1BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P1LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
         P2Position = 0;
-        P2FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P2BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P2LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P2FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P2BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P2LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
         P3Position = 0;
-        P3FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P3BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P3LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P3FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P3BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P3LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
         P4Position = 0;
-        P4FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P4BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P4LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P4FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P4BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P4LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
         P5Position = 0;
-        P5FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P5BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P5LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P5FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P5BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P5LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
         P6Position = 0;
-        P6FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P6BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P6LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P6FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P6BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P6LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
 
         P7Position = 0;
-        P7FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P7BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P7LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P7FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P7BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P7LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
         P8Position = 0;
-        P8FullTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P8BestTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
-        P8LapTime = string.Format("{0:00}:{1:00}:{2:000}", (int)(0) / 60, (int)(0) % 60, (int)(0 * 1000) % 1000);
+        P8FullTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P8BestTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
+        P8LapTime = string.Format("{0:00}:{1:00}:{2:000}", 0 / 60, 0 % 60, (0 * 1000) % 1000);
 
         // Driver count and lap limit are read once here and do not change with the race; later
         // changes on MainController are not shown.

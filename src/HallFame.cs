@@ -127,7 +127,7 @@ private void UpdateHOF() {
     float prefabwidth = (prefabItem.GetMaxBounds() - prefabItem.GetMinBounds()).x;
     for (int i = 0; i < TrackNames.Length; ++i) {
         tk2dUILayout item = (tk2dUILayout)Instantiate(prefabItem);
-        item.name = TrackNames[i].ToString();
+        item.name = TrackNames[i];
         item.transform.parent = ScrollableArea.contentContainer.transform;
         // x is divided by AdjustValue to place the card; with a width of 64 and AdjustValue 32,
         // cards sit at 0, 2, 4 and so on.
