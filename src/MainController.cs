@@ -473,7 +473,7 @@ public class MainController : MonoBehaviour
 		
 		TrackName.text = trackName;
 		trackCount = PlayerPrefs.GetInt ("TrackCount");
-		TrackList = PlayerPrefsX.GetStringArray ("Tracklist").ToArray();
+		TrackList = PlayerPrefsX.GetStringArray ("Tracklist");
 		TrackIndexList = TrackList.ToList();
 		// IndexOf returns -1 when the loaded scene is not in the track list. In that case
 		// trackNumberText shows 0, and the next track is TrackList[0].
